@@ -1,0 +1,291 @@
+using System;
+using System.Data;
+using System.Windows.Forms;
+
+using SelteVan;
+using SolvoRio.Library.DBComponents;
+
+namespace SelteVan
+{
+    /// <summary>
+    /// Loads one job with its sea file, parties, ports and containers through the injected
+    /// connections, and reshapes the result into the job sheet report tables.
+    /// </summary>
+    public class JobSheet_BaseClass
+    {
+        DBMethods DBConnect = new DBMethods();
+        DBMethods TableDBConnect = new DBMethods();
+
+
+        /// <summary>
+        /// The two connections passed in replace the ones the field initialisers created.
+        /// </summary>
+        public JobSheet_BaseClass(DBMethods DBConnection, DBMethods TableDBConnection)
+        {
+            DBConnect = DBConnection;
+            TableDBConnect = TableDBConnection;
+        }
+        /// <summary>
+        /// Builds an empty dataset whose table and column names the report layout binds to;
+        /// AssignReportRecord matches on these table names.
+        /// </summary>
+        public DataSet InitReportDataset()
+        {
+            DataSet DsTable = new DataSet();
+
+            DsTable.Tables.Add(ReportHeader());
+            DsTable.Tables.Add(ReportContainer());
+
+            return DsTable;
+        }
+        private DataTable ReportHeader()
+        {
+            DataTable Tables = new DataTable("Job_Sheet");
+
+            Tables.Columns.Add("Job_No", typeof(string));
+            Tables.Columns.Add("BranchID", typeof(string));
+            Tables.Columns.Add("Trx_Type", typeof(string));
+            Tables.Columns.Add("Customer", typeof(string));
+            Tables.Columns.Add("Cargo_Desc", typeof(string));
+            Tables.Columns.Add("Vessel", typeof(string));
+            Tables.Columns.Add("ETA_Date", typeof(DateTime));
+            Tables.Columns.Add("SCN", typeof(string));
+            Tables.Columns.Add("Load_Port", typeof(string));
+            Tables.Columns.Add("Disch_Port", typeof(string));
+            Tables.Columns.Add("Via_Port", typeof(string));
+            Tables.Columns.Add("Custom_Station", typeof(string));
+            Tables.Columns.Add("Remark", typeof(string));
+            Tables.Columns.Add("User_ID", typeof(string));
+            Tables.Columns.Add("Open_Date", typeof(DateTime));
+            Tables.Columns.Add("Invoice_No", typeof(string));
+            Tables.Columns.Add("Invoice_Date", typeof(DateTime));
+
+            return Tables;
+        }
+        private DataTable ReportContainer()
+        {
+            DataTable Tables = new DataTable("Container_Info");
+
+            Tables.Columns.Add("Job_No", typeof(string));
+            Tables.Columns.Add("Branch", typeof(string));
+            Tables.Columns.Add("Container_No", typeof(string));
+            Tables.Columns.Add("Seal_No", typeof(string));
+            Tables.Columns.Add("Package_No", typeof(Double));
+            Tables.Columns.Add("Gross_Weight", typeof(Double));
+            Tables.Columns.Add("Gross_Unit", typeof(string));
+            Tables.Columns.Add("Measurement", typeof(Double));
+            Tables.Columns.Add("Measure_Unit", typeof(string));
+
+            return Tables;
+        }
+
+        /// <summary>
+        /// Doubles each single quote so a value stays inside its quoted SQL literal, so O'Neil
+        /// becomes O''Neil; null becomes an empty string.
+        /// </summary>
+        private static string SqlText(string Value)
+        {
+            return Value == null ? "" : Value.Replace("'", "''");
+        }
+
+        /// <summary>
+        /// Returns false as soon as a query fails; on success the Job_Sheet table is trimmed to at
+        /// most one row.
+        /// </summary>
+        public bool LoadRecord(string Job_No, string BranchID, string Sub_Job, ref DataSet dsRecord)
+        {
+            string StrSQL = "";
+
+            //FILL HEADER RECORD, ADD SEA FILE TABLE LINING
+            StrSQL = "SELECT " +
+                     "J.*, JC.*, SF.*, " +
+                     "LT.NAME AS L_NAME, LT.ADDRESS1 AS L_ADD1, LT.ADDRESS2 AS L_ADD2, LT.ADDRESS3 AS L_ADD3, LT.ADDRESS4 AS L_ADD4, " +
+                     "OT.NAME AS O_NAME, OT.ADDRESS1 AS O_ADD1, OT.ADDRESS2 AS O_ADD2, OT.ADDRESS3 AS O_ADD3, OT.ADDRESS4 AS O_ADD4, " +
+                     "NT.NAME AS N_NAME, NT.ADDRESS1 AS N_ADD1, NT.ADDRESS2 AS N_ADD2, NT.ADDRESS3 AS N_ADD3, NT.ADDRESS4 AS N_ADD4, " +
+                     "PD.DESC1 AS DISC_PORT_DESC, PD2.DESC1 AS LOAD_PORT_DESC " +
+                     "FROM " +
+                     "JOBFILE AS J " +
+                     "LEFT OUTER JOIN JCOMBINE AS JC ON J.JOB_NO = JC.JOB_NO AND J.BRANCH = JC.BRANCH " +
+                     "LEFT OUTER JOIN SEAFILE AS SF ON JC.JOB_NO = SF.JOB_NO AND JC.BRANCH = SF.BRANCH AND JC.SUB_JOB = SF.SUB_JOB " +
+                     "LEFT OUTER JOIN JOBTRD AS OT ON JC.JOB_NO = OT.JOB_NO AND JC.BRANCH = OT.BRANCH AND OT.CATEGORY = '2' AND JC.SUB_JOB = OT.SUB_JOB " +
+                     "LEFT OUTER JOIN JOBTRD AS LT ON JC.JOB_NO = LT.JOB_NO AND JC.BRANCH = LT.BRANCH AND LT.CATEGORY = '1' AND JC.SUB_JOB = LT.SUB_JOB " +
+                     "LEFT OUTER JOIN JOBTRD AS NT ON JC.JOB_NO = NT.JOB_NO AND JC.BRANCH = NT.BRANCH AND NT.CATEGORY = '3' AND JC.SUB_JOB = NT.SUB_JOB " +
+                     "LEFT OUTER JOIN " + TableName.Master_Table + ".dbo.PORT AS PD ON PD.CODE = SF.DISC_PORT " +
+                     "LEFT OUTER JOIN " + TableName.Master_Table + ".dbo.PORT AS PD2 ON PD2.CODE = SF.LOAD_PORT " +
+                     "WHERE J.JOB_NO = '" + SqlText(Job_No) + "' AND J.BRANCH = '" + SqlText(BranchID) + "' AND JC.SUB_JOB = '" + SqlText(Sub_Job) + "'";
+
+            bool blnRetString = DBConnect.GetTableRecords("Job_Sheet", StrSQL, ref dsRecord);
+            if (!blnRetString)
+                return false;
+
+            //CONTAINER INFORMATION RECORD
+            StrSQL = "SELECT * FROM JCONTAINE " +
+                     "WHERE JOB_NO = '" + SqlText(Job_No) + "' AND BRANCH = '" + SqlText(BranchID) + "'";
+            blnRetString = DBConnect.GetTableRecords("Container_Info", StrSQL, ref dsRecord);
+            if (!blnRetString)
+                return false;
+
+            // The joins can return several header rows, and the sheet prints one.
+            return DeleteExtraRecord(ref dsRecord);
+        }
+
+        #region Delete Extra record not required. (To ensure not duplicate record)
+
+        /// <summary>
+        /// Keeps only the last Job_Sheet row. Deleted rows stay in the collection until
+        /// AcceptChanges, so Rows.Count is fixed during the loop; with 3 rows, rows 0 and 1 are
+        /// deleted and row 2 is kept. An empty table is left unchanged.
+        /// </summary>
+        public bool DeleteExtraRecord(ref DataSet dsRecord)
+        {
+            bool blnRetString = false;
+
+            int x = 0;
+            try
+            {
+                while (dsRecord.Tables["Job_Sheet"].Rows.Count - 1 > x)
+                {
+                    dsRecord.Tables["Job_Sheet"].Rows[x].Delete();
+                    x++;
+                }
+
+                // Commits the deletions so the rows marked deleted leave the table before it is
+                // read.
+                dsRecord.Tables["Job_Sheet"].AcceptChanges();
+
+                blnRetString = true;
+            }
+            catch (Exception ex)
+            {
+                // Errors are shown to the user and reported as false, not rethrown.
+                MessageBox.Show(ex.Source + "\n" + ex.Message, 
+                                "Delete Record", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+
+            return blnRetString;
+        }
+        #endregion
+
+        #region Assign Loaded data to required format
+        /// <summary>
+        /// Only tables named Job_Sheet and Container_Info are filled; other tables are ignored. The
+        /// input dataset must hold a table of the same name, and the first failure stops the rest.
+        /// </summary>
+        public bool AssignReportRecord(DataSet OutputTable, DataSet InputTable)
+        {
+            bool blnRetString = false;
+
+            foreach (DataTable dtTable in OutputTable.Tables)
+            {
+                switch (dtTable.TableName)
+                {
+                    case "Job_Sheet":
+                        blnRetString = AssignHeaderRecord(InputTable.Tables[dtTable.TableName], dtTable);
+                        if (!blnRetString)
+                            return false;
+                        break;
+                    case "Container_Info":
+                        blnRetString = AssignContainerRecord(InputTable.Tables[dtTable.TableName], dtTable);
+                        if (!blnRetString)
+                            return false;
+                        break;
+                }
+            }
+
+            return true;
+        }
+
+        #region Assign Header Record (Retrieve Input Record)
+        private bool AssignHeaderRecord(DataTable InputTable, DataTable OutputTable)
+        {
+            bool blnRetString = false;
+            try
+            {
+                foreach (DataRow dr in InputTable.Rows)
+                {
+                    // One output row is added per input row, so the header row count follows what
+                    // LoadRecord left.
+                    DataRow drInput = OutputTable.NewRow();
+
+                    drInput["Job_No"] = dr["JOB_NO"];
+                    drInput["BranchID"] = dr["BRANCH"];
+                    drInput["Trx_Type"] = dr["TRX_TYPE"];
+                    drInput["Customer"] = dr["CUST_NAME"];
+
+                    // Both parts are trimmed and joined with no separator, so "STEEL " and "
+                    // PIPES" give "STEELPIPES".
+                    drInput["Cargo_Desc"] = dr["GOOD_DESC1"].ToString().Trim() + dr["GOOD_DESC2"].ToString().Trim();
+
+                    drInput["Vessel"] = dr["VESSEL"];
+                    drInput["ETA_Date"] = dr["ETA_DATE"];
+                    drInput["SCN"] = dr["SCN"];
+
+                    drInput["Load_Port"] = dr["LOAD_PORT"];
+                    drInput["Disch_Port"] = dr["DISC_PORT"];
+
+                    drInput["Via_Port"] = dr["VIA_PORT"];
+                    drInput["Custom_Station"] = dr["CUSTOM_STATION"];
+                    drInput["Remark"] = dr["REMARK"];
+                    drInput["User_ID"] = dr["BY_USER"];
+                    drInput["Open_Date"] = dr["OPEN_DATE"];
+                    // The invoice number is always blank here, while the invoice date is taken
+                    // from INVDATE.
+                    drInput["Invoice_No"] = "";
+                    drInput["Invoice_Date"] = dr["INVDATE"];
+
+                    OutputTable.Rows.Add(drInput);
+                }
+
+                blnRetString = true;
+            }
+            catch (Exception ex)
+            {
+                // Any missing source column ends up here, and no output row is added for the row
+                // that failed.
+                MessageBox.Show(ex.Source + "\n" + ex.Message, 
+                                "Assign Header Record", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            return blnRetString;
+        }
+        #endregion
+
+        #region Assign Container Record (Retrieve Input Record)
+        private bool AssignContainerRecord(DataTable InputTable, DataTable OutputTable)
+        {
+            bool blnRetString = false;
+            try
+            {
+                foreach (DataRow dr in InputTable.Rows)
+                {
+                    DataRow drInput = OutputTable.NewRow();
+
+                    drInput["Job_No"] = dr["JOB_NO"];
+                    drInput["Branch"] = dr["BRANCH"];
+                    drInput["Container_No"] = dr["CT_NO"];
+                    drInput["Seal_No"] = dr["SEAL_NO"];
+
+                    // Quantities and units are always set to zero or blank here; only the
+                    // container and seal numbers come from JCONTAINE.
+                    drInput["Package_No"] = 0;
+                    drInput["Gross_Weight"] = 0;
+                    drInput["Gross_Unit"] = "";
+                    drInput["Measurement"] = 0;
+                    drInput["Measure_Unit"] = "";
+
+                    OutputTable.Rows.Add(drInput);
+                }
+
+                blnRetString = true;
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Source + "\n" + ex.Message, 
+                                "Assign Container Record", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            return blnRetString;
+        }
+        #endregion
+
+        #endregion
+    }
+}

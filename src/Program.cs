@@ -1,0 +1,69 @@
+using System;
+using System.Windows.Forms;
+using SelteVan;
+
+namespace SelteVan
+{
+    /// <summary>
+    /// Launcher that expects a single argument of the form company:branch:job, for example
+    /// ACME:HQ:J001.
+    /// </summary>
+    static class Program
+    {
+        /// <summary>
+        /// The main entry point for the application.
+        /// </summary>
+        [STAThread]
+        static void Main()
+        {
+            bool blnRetString = false;
+            string StrCompName = "";
+            string StrBranchName = "";
+            string StrJobNo = "";
+            string[] StrArgs = Environment.GetCommandLineArgs();
+            if (StrArgs.Length > 1)
+            {
+                // Each field is taken by its position in the colon-separated argument: company is
+                // first, branch second, job third.
+                StrCompName = StrArgs[1].Split(':').GetValue(0).ToString();
+                StrBranchName = StrArgs[1].Split(':').GetValue(1).ToString();
+                StrJobNo = StrArgs[1].Split(':').GetValue(2).ToString();
+            }
+            else
+            {
+                MessageBox.Show("No Parameter are accepted!", "Shipping Instruction", 
+                                MessageBoxButtons.OK,MessageBoxIcon.Error);
+                // With no argument the program exits after the message and no form is opened.
+                return;
+            }
+
+            // An empty part, as in "ACME::J001", is refused with the same message.
+            if (StrCompName == "" || StrBranchName == "" || StrJobNo == "")
+            {
+                MessageBox.Show("No Parameter are accepted!", "Shipping Instruction", 
+                                MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
+            else
+            {
+                //Call Report Viewer
+                ReportViewer frmReportViewer = new ReportViewer(StrCompName, StrBranchName, StrJobNo, ref blnRetString);
+                // The viewer reports through the ref flag whether it loaded, and the form only
+                // runs when it did.
+                if (blnRetString)
+                {
+                    Application.EnableVisualStyles();
+                    Application.Run(frmReportViewer);
+                }
+            }
+        }
+    }
+
+    /// <summary>
+    /// The numeric values 0 and 1 identify the report kind.
+    /// </summary>
+    public enum Report_Type : int
+    {
+        Shipping_Instruction = 0,
+        Job_Sheet = 1
+    }
+}
