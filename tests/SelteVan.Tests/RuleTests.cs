@@ -18,6 +18,19 @@ namespace SelteVan.Tests
         }
 
         /// <summary>
+        /// Loads the job of branch PKG, sub-job 001, and assigns it to the report tables.
+        /// </summary>
+        private static DataSet LoadShippingInstruction(string Job_No)
+        {
+            ShippingInstruction_BaseClass rptClass = new ShippingInstruction_BaseClass(Connect(), null);
+            DataSet dsPrint = rptClass.InitReportDataset();
+            DataSet dsRecord = new DataSet();
+            Assert.True(rptClass.LoadRecord(Job_No, "PKG", "001", ref dsRecord));
+            Assert.True(rptClass.AssignReportRecord(dsPrint, dsRecord));
+            return dsPrint;
+        }
+
+        /// <summary>
         /// A header table as the data adapter leaves it: three rows, changes accepted.
         /// </summary>
         private static DataSet ThreeHeaderRows(string tableName)
@@ -48,11 +61,7 @@ namespace SelteVan.Tests
         [Fact]
         public void ShippingInstructionTakesThePartiesByCategoryAndThePortDescriptions()
         {
-            ShippingInstruction_BaseClass rptClass = new ShippingInstruction_BaseClass(Connect(), null);
-            DataSet dsPrint = rptClass.InitReportDataset();
-            DataSet dsRecord = new DataSet();
-            Assert.True(rptClass.LoadRecord("J26-0001", "PKG", "001", ref dsRecord));
-            Assert.True(rptClass.AssignReportRecord(dsPrint, dsRecord));
+            DataSet dsPrint = LoadShippingInstruction("J26-0001");
 
             DataRow header = (DataRow)Assert.Single(dsPrint.Tables[TableName.Report_Table_Shipping].Rows);
             Assert.Equal("TSW01", header["L_Code"]);
@@ -108,11 +117,7 @@ namespace SelteVan.Tests
         [Fact]
         public void AJobNotInTheDatabaseGivesAnEmptyReport()
         {
-            ShippingInstruction_BaseClass rptClass = new ShippingInstruction_BaseClass(Connect(), null);
-            DataSet dsPrint = rptClass.InitReportDataset();
-            DataSet dsRecord = new DataSet();
-            Assert.True(rptClass.LoadRecord("J99-9999", "PKG", "001", ref dsRecord));
-            Assert.True(rptClass.AssignReportRecord(dsPrint, dsRecord));
+            DataSet dsPrint = LoadShippingInstruction("J99-9999");
 
             Assert.Empty(dsPrint.Tables[TableName.Report_Table_Shipping].Rows);
             Assert.Empty(dsPrint.Tables[TableName.Report_Table_Container].Rows);
