@@ -263,6 +263,8 @@ namespace SelteVan
 		{
 			if( disposing )
 			{
+				oRpt.Close();
+				oRpt.Dispose();
 				if(components != null)
 				{
 					components.Dispose();

@@ -19,6 +19,14 @@ namespace CrystalDecisions.CrystalReports.Engine
         {
             DataSource = dataSet;
         }
+
+        /// <summary>
+        /// Lets go of the bound data, as closing a loaded report frees what the engine holds for it.
+        /// </summary>
+        public void Close()
+        {
+            DataSource = new DataSet();
+        }
     }
 
     public class ReportClass : ReportDocument

@@ -48,10 +48,13 @@ namespace SelteVan.Tests
             Assert.Contains("O_Name: Pacific Rim Imports Pte Ltd", viewer.Text);
             Assert.Contains("Vessel_Name: MV SEA ORCHID", viewer.Text);
             Assert.Contains("Container_No: TGHU1234567", viewer.Text);
+            bool reportDisposed = false;
+            ((ReportDocument)viewer.ReportSource).Disposed += delegate { reportDisposed = true; };
 
             typeof(Control).GetMethod("OnKeyUp", BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(form, new object[] { new KeyEventArgs(Keys.Escape) });
             Assert.True(form.IsDisposed);
+            Assert.True(reportDisposed);
         }
 
         [Fact]
