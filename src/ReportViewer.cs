@@ -152,7 +152,11 @@ namespace SelteVan
 
 		private void bgWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
 		{
-			if (!e.Cancelled )
+			if (e.Error != null)
+			{
+				MessageBox.Show(e.Error.Source +"\n"+ e.Error.Message, "Load Report", MessageBoxButtons.OK, MessageBoxIcon.Error);
+			}
+			else if (!e.Cancelled )
 			{
 				ShowReport();
 			}
