@@ -21,7 +21,7 @@ namespace SelteVan
             string StrBranchName = "";
             string StrJobNo = "";
             string[] StrArgs = Environment.GetCommandLineArgs();
-            if (StrArgs.Length > 1)
+            if (StrArgs.Length > 1 && StrArgs[1].Split(':').Length > 2)
             {
                 // Each field is taken by its position in the colon-separated argument: company is
                 // first, branch second, job third.
@@ -33,7 +33,8 @@ namespace SelteVan
             {
                 MessageBox.Show("No Parameter are accepted!", "Shipping Instruction", 
                                 MessageBoxButtons.OK,MessageBoxIcon.Error);
-                // With no argument the program exits after the message and no form is opened.
+                // With no argument, or one of fewer than three parts, the program exits after the
+                // message and no form is opened.
                 return;
             }
 
