@@ -10,5 +10,5 @@ INSERT INTO JOBTRD VALUES
     ('J26-0001', 'PKG', '001', '3', 'Orient Freight Agencies', '21 Harbour Street', 'Level 2', 'Singapore 049435', 'Singapore');
 INSERT INTO JCONTAINE VALUES ('J26-0001', 'PKG', 'TGHU1234567', 'SL-001122'), ('J26-0001', 'PKG', 'MSKU7654321', 'SL-001123');
 INSERT INTO dbo.PORT VALUES ('MYPKG', 'Port Klang'), ('SGSIN', 'Singapore'), ('MYTPP', 'Tanjung Pelepas');
--- 'Seri Pelabuhan Logistics Sdn Bhd' encoded.
-INSERT INTO dbo.PROFILE VALUES ('@', '$6C: !6=23F92? {@8:DE:4D $5? q95');
+-- 'Seri Pelabuhan Logistics (M'sia) Sdn Bhd' encoded.
+INSERT INTO dbo.PROFILE VALUES ('@', '$6C: !6=23F92? {@8:DE:4D W|VD:2X $5? q95');

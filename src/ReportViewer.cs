@@ -254,8 +254,8 @@ namespace SelteVan
 			oRpt = new SelteVan.Reports.Job_Sheet();
 			oRpt.SetDataSource(dsPrint);
 			// Crystal formula text must be a quoted string literal, hence the single quotes around
-			// the name.
-			oRpt.DataDefinition.FormulaFields["Branch_Name"].Text = "'"+ CompanyName +"'";
+			// the name and the doubling of any quote inside it.
+			oRpt.DataDefinition.FormulaFields["Branch_Name"].Text = "'"+ CompanyName.Replace("'", "''") +"'";
 
 			return true;
 		}

@@ -69,7 +69,7 @@ namespace SelteVan.Tests
                 CrystalReportViewer viewer = ShowLoaded(form);
 
                 Job_Sheet report = Assert.IsType<Job_Sheet>(viewer.ReportSource);
-                Assert.Equal("'Seri Pelabuhan Logistics Sdn Bhd'", report.DataDefinition.FormulaFields["Branch_Name"].Text);
+                Assert.Equal("'Seri Pelabuhan Logistics (M''sia) Sdn Bhd'", report.DataDefinition.FormulaFields["Branch_Name"].Text);
                 Assert.Contains("Customer: Tanjung Steel Works Sdn Bhd", viewer.Text);
                 Assert.Contains("Seal_No: SL-001123", viewer.Text);
             }
