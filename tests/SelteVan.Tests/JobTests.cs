@@ -25,6 +25,10 @@ namespace SelteVan.Tests
         private static CrystalReportViewer ShowLoaded(ReportViewer form)
         {
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            // Mono raises Load, which starts the worker, before the form's first handle knows its
+            // thread; made here first, the worker's Invoke comes back to this thread instead of
+            // making the loading panel's window on the worker.
+            IntPtr handle = form.Handle;
             form.Show();
             CrystalReportViewer viewer = (CrystalReportViewer)form.Controls["crystalReportViewer1"];
             DateTime deadline = DateTime.Now.AddSeconds(60);
