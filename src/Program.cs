@@ -5,8 +5,8 @@ using SelteVan;
 namespace SelteVan
 {
     /// <summary>
-    /// Launcher that expects a single argument of the form company:branch:job, for example
-    /// ACME:HQ:J001.
+    /// Launcher that expects a single argument of the form job:branch:sub-job, for example
+    /// J26-0001:PKG:001.
     /// </summary>
     static class Program
     {
@@ -17,17 +17,17 @@ namespace SelteVan
         static void Main()
         {
             bool blnRetString = false;
-            string StrCompName = "";
-            string StrBranchName = "";
             string StrJobNo = "";
+            string StrBranchName = "";
+            string StrSubJob = "";
             string[] StrArgs = Environment.GetCommandLineArgs();
             if (StrArgs.Length > 1 && StrArgs[1].Split(':').Length > 2)
             {
-                // Each field is taken by its position in the colon-separated argument: company is
-                // first, branch second, job third.
-                StrCompName = StrArgs[1].Split(':').GetValue(0).ToString();
+                // Each field is taken by its position in the colon-separated argument: job is
+                // first, branch second, sub-job third.
+                StrJobNo = StrArgs[1].Split(':').GetValue(0).ToString();
                 StrBranchName = StrArgs[1].Split(':').GetValue(1).ToString();
-                StrJobNo = StrArgs[1].Split(':').GetValue(2).ToString();
+                StrSubJob = StrArgs[1].Split(':').GetValue(2).ToString();
             }
             else
             {
@@ -38,8 +38,8 @@ namespace SelteVan
                 return;
             }
 
-            // An empty part, as in "ACME::J001", is refused with the same message.
-            if (StrCompName == "" || StrBranchName == "" || StrJobNo == "")
+            // An empty part, as in "J26-0001::001", is refused with the same message.
+            if (StrJobNo == "" || StrBranchName == "" || StrSubJob == "")
             {
                 MessageBox.Show("No Parameter are accepted!", "Shipping Instruction", 
                                 MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -47,7 +47,7 @@ namespace SelteVan
             else
             {
                 //Call Report Viewer
-                ReportViewer frmReportViewer = new ReportViewer(StrCompName, StrBranchName, StrJobNo, ref blnRetString);
+                ReportViewer frmReportViewer = new ReportViewer(StrJobNo, StrBranchName, StrSubJob, ref blnRetString);
                 // The viewer reports through the ref flag whether it loaded, and the form only
                 // runs when it did.
                 if (blnRetString)
