@@ -25,9 +25,9 @@ namespace SelteVan
             {
                 // Each field is taken by its position in the colon-separated argument: job is
                 // first, branch second, sub-job third.
-                StrJobNo = StrArgs[1].Split(':').GetValue(0).ToString();
-                StrBranchName = StrArgs[1].Split(':').GetValue(1).ToString();
-                StrSubJob = StrArgs[1].Split(':').GetValue(2).ToString();
+                StrJobNo = StrArgs[1].Split(':')[0];
+                StrBranchName = StrArgs[1].Split(':')[1];
+                StrSubJob = StrArgs[1].Split(':')[2];
             }
             else
             {
