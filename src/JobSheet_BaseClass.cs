@@ -114,15 +114,15 @@ namespace SelteVan
                      "LEFT OUTER JOIN " + TableName.Master_Table + ".dbo.PORT AS PD2 ON PD2.CODE = SF.LOAD_PORT " +
                      "WHERE J.JOB_NO = '" + SqlText(Job_No) + "' AND J.BRANCH = '" + SqlText(BranchID) + "' AND JC.SUB_JOB = '" + SqlText(Sub_Job) + "'";
 
-            bool blnRetString = DBConnect.GetTableRecords("Job_Sheet", StrSQL, ref dsRecord);
-            if (!blnRetString)
+            bool blnResult = DBConnect.GetTableRecords("Job_Sheet", StrSQL, ref dsRecord);
+            if (!blnResult)
                 return false;
 
             //CONTAINER INFORMATION RECORD
             StrSQL = "SELECT * FROM JCONTAINE " +
                      "WHERE JOB_NO = '" + SqlText(Job_No) + "' AND BRANCH = '" + SqlText(BranchID) + "'";
-            blnRetString = DBConnect.GetTableRecords("Container_Info", StrSQL, ref dsRecord);
-            if (!blnRetString)
+            blnResult = DBConnect.GetTableRecords("Container_Info", StrSQL, ref dsRecord);
+            if (!blnResult)
                 return false;
 
             // The joins can return several header rows, and the sheet prints one.
@@ -138,7 +138,7 @@ namespace SelteVan
         /// </summary>
         public bool DeleteExtraRecord(ref DataSet dsRecord)
         {
-            bool blnRetString = false;
+            bool blnResult = false;
 
             int x = 0;
             try
@@ -153,7 +153,7 @@ namespace SelteVan
                 // read.
                 dsRecord.Tables["Job_Sheet"].AcceptChanges();
 
-                blnRetString = true;
+                blnResult = true;
             }
             catch (Exception ex)
             {
@@ -162,7 +162,7 @@ namespace SelteVan
                                 "Delete Record", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
-            return blnRetString;
+            return blnResult;
         }
         #endregion
 
@@ -173,20 +173,20 @@ namespace SelteVan
         /// </summary>
         public bool AssignReportRecord(DataSet OutputTable, DataSet InputTable)
         {
-            bool blnRetString = false;
+            bool blnResult = false;
 
             foreach (DataTable dtTable in OutputTable.Tables)
             {
                 switch (dtTable.TableName)
                 {
                     case "Job_Sheet":
-                        blnRetString = AssignHeaderRecord(InputTable.Tables[dtTable.TableName], dtTable);
-                        if (!blnRetString)
+                        blnResult = AssignHeaderRecord(InputTable.Tables[dtTable.TableName], dtTable);
+                        if (!blnResult)
                             return false;
                         break;
                     case "Container_Info":
-                        blnRetString = AssignContainerRecord(InputTable.Tables[dtTable.TableName], dtTable);
-                        if (!blnRetString)
+                        blnResult = AssignContainerRecord(InputTable.Tables[dtTable.TableName], dtTable);
+                        if (!blnResult)
                             return false;
                         break;
                 }
@@ -198,7 +198,7 @@ namespace SelteVan
         #region Assign Header Record (Retrieve Input Record)
         private bool AssignHeaderRecord(DataTable InputTable, DataTable OutputTable)
         {
-            bool blnRetString = false;
+            bool blnResult = false;
             try
             {
                 foreach (DataRow dr in InputTable.Rows)
@@ -236,7 +236,7 @@ namespace SelteVan
                     OutputTable.Rows.Add(drInput);
                 }
 
-                blnRetString = true;
+                blnResult = true;
             }
             catch (Exception ex)
             {
@@ -245,14 +245,14 @@ namespace SelteVan
                 MessageBox.Show(ex.Source + "\n" + ex.Message, 
                                 "Assign Header Record", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
-            return blnRetString;
+            return blnResult;
         }
         #endregion
 
         #region Assign Container Record (Retrieve Input Record)
         private bool AssignContainerRecord(DataTable InputTable, DataTable OutputTable)
         {
-            bool blnRetString = false;
+            bool blnResult = false;
             try
             {
                 foreach (DataRow dr in InputTable.Rows)
@@ -275,14 +275,14 @@ namespace SelteVan
                     OutputTable.Rows.Add(drInput);
                 }
 
-                blnRetString = true;
+                blnResult = true;
             }
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Source + "\n" + ex.Message, 
                                 "Assign Container Record", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
-            return blnRetString;
+            return blnResult;
         }
         #endregion
 

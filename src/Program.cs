@@ -16,7 +16,7 @@ namespace SelteVan
         [STAThread]
         static void Main()
         {
-            bool blnRetString = false;
+            bool blnResult = false;
             string StrJobNo = "";
             string StrBranchName = "";
             string StrSubJob = "";
@@ -47,10 +47,10 @@ namespace SelteVan
             else
             {
                 //Call Report Viewer
-                ReportViewer frmReportViewer = new ReportViewer(StrJobNo, StrBranchName, StrSubJob, ref blnRetString);
+                ReportViewer frmReportViewer = new ReportViewer(StrJobNo, StrBranchName, StrSubJob, ref blnResult);
                 // The viewer reports through the ref flag whether it loaded, and the form only
                 // runs when it did.
-                if (blnRetString)
+                if (blnResult)
                 {
                     Application.EnableVisualStyles();
                     Application.Run(frmReportViewer);
