@@ -45,10 +45,10 @@ namespace SelteVan
 		private System.ComponentModel.IContainer components = null;
 
         /// <summary>
-        /// Opens both connections itself. If either fails, lTrue is false and InitializeComponent
+        /// Opens both connections itself. If either fails, lSuccess is false and InitializeComponent
         /// is never called, so the caller must not show the form.
         /// </summary>
-        public ReportViewer(string sJob_No ,String sBranchID ,String sSub_Job,ref bool lTrue)
+        public ReportViewer(string sJob_No ,String sBranchID ,String sSub_Job,ref bool lSuccess)
         {
 
             bool bRes = DBConnect.OpenDBConnection("SystemDB");
@@ -56,7 +56,7 @@ namespace SelteVan
 
             if (!bRes)
             {
-                lTrue = false;
+                lSuccess = false;
             }
             else
             {
@@ -65,7 +65,7 @@ namespace SelteVan
 
                 if (!bRes)
                 {
-                    lTrue = false;
+                    lSuccess = false;
                 }
                 else
                 {
@@ -74,16 +74,16 @@ namespace SelteVan
                     Sub_Job = sSub_Job;
                     rpt_Type = Report_Type.Shipping_Instruction;
                     InitializeComponent();
-                    lTrue = true;
+                    lSuccess = true;
                 }
             }
         }
 
 		/// <summary>
-		/// Reuses connections the caller has already opened. lTrue is always true here, and the
+		/// Reuses connections the caller has already opened. lSuccess is always true here, and the
 		/// report type comes from the caller instead of defaulting to Shipping_Instruction.
 		/// </summary>
-		public ReportViewer(DBMethods DBConnection ,DBMethods TableDBConnection,string sJob_No ,String sBranchID ,String sSub_Job,Report_Type r_Type,ref bool lTrue)
+		public ReportViewer(DBMethods DBConnection ,DBMethods TableDBConnection,string sJob_No ,String sBranchID ,String sSub_Job,Report_Type r_Type,ref bool lSuccess)
 		{
 			DBConnect = DBConnection;
 			TableDBConnect = TableDBConnection;
@@ -92,7 +92,7 @@ namespace SelteVan
 			Sub_Job = sSub_Job;
 			rpt_Type = r_Type;
 			InitializeComponent();
-			lTrue = true;
+			lSuccess = true;
 		}
 
 		private void ReportViewer_Load(object sender, System.EventArgs e)

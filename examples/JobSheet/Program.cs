@@ -21,8 +21,8 @@ namespace JobSheet
                 return;
             }
             string[] parts = args[0].Split(':');
-            bool lTrue = false;
-            Application.Run(new ReportViewer(DBConnect, TableDBConnect, parts[0], parts[1], parts[2], Report_Type.Job_Sheet, ref lTrue));
+            bool lSuccess = false;
+            Application.Run(new ReportViewer(DBConnect, TableDBConnect, parts[0], parts[1], parts[2], Report_Type.Job_Sheet, ref lSuccess));
         }
     }
 }
