@@ -205,35 +205,35 @@ namespace SelteVan
                 {
                     // One output row is added per input row, so the header row count follows what
                     // LoadRecord left.
-                    DataRow drInput = OutputTable.NewRow();
+                    DataRow drOutput = OutputTable.NewRow();
 
-                    drInput["Job_No"] = dr["JOB_NO"];
-                    drInput["BranchID"] = dr["BRANCH"];
-                    drInput["Trx_Type"] = dr["TRX_TYPE"];
-                    drInput["Customer"] = dr["CUST_NAME"];
+                    drOutput["Job_No"] = dr["JOB_NO"];
+                    drOutput["BranchID"] = dr["BRANCH"];
+                    drOutput["Trx_Type"] = dr["TRX_TYPE"];
+                    drOutput["Customer"] = dr["CUST_NAME"];
 
                     // Both parts are trimmed and joined with no separator, so "STEEL " and "
                     // PIPES" give "STEELPIPES".
-                    drInput["Cargo_Desc"] = dr["GOOD_DESC1"].ToString().Trim() + dr["GOOD_DESC2"].ToString().Trim();
+                    drOutput["Cargo_Desc"] = dr["GOOD_DESC1"].ToString().Trim() + dr["GOOD_DESC2"].ToString().Trim();
 
-                    drInput["Vessel"] = dr["VESSEL"];
-                    drInput["ETA_Date"] = dr["ETA_DATE"];
-                    drInput["SCN"] = dr["SCN"];
+                    drOutput["Vessel"] = dr["VESSEL"];
+                    drOutput["ETA_Date"] = dr["ETA_DATE"];
+                    drOutput["SCN"] = dr["SCN"];
 
-                    drInput["Load_Port"] = dr["LOAD_PORT"];
-                    drInput["Disch_Port"] = dr["DISC_PORT"];
+                    drOutput["Load_Port"] = dr["LOAD_PORT"];
+                    drOutput["Disch_Port"] = dr["DISC_PORT"];
 
-                    drInput["Via_Port"] = dr["VIA_PORT"];
-                    drInput["Custom_Station"] = dr["CUSTOM_STATION"];
-                    drInput["Remark"] = dr["REMARK"];
-                    drInput["User_ID"] = dr["BY_USER"];
-                    drInput["Open_Date"] = dr["OPEN_DATE"];
+                    drOutput["Via_Port"] = dr["VIA_PORT"];
+                    drOutput["Custom_Station"] = dr["CUSTOM_STATION"];
+                    drOutput["Remark"] = dr["REMARK"];
+                    drOutput["User_ID"] = dr["BY_USER"];
+                    drOutput["Open_Date"] = dr["OPEN_DATE"];
                     // The invoice number is always blank here, while the invoice date is taken
                     // from INVDATE.
-                    drInput["Invoice_No"] = "";
-                    drInput["Invoice_Date"] = dr["INVDATE"];
+                    drOutput["Invoice_No"] = "";
+                    drOutput["Invoice_Date"] = dr["INVDATE"];
 
-                    OutputTable.Rows.Add(drInput);
+                    OutputTable.Rows.Add(drOutput);
                 }
 
                 blnResult = true;
@@ -257,22 +257,22 @@ namespace SelteVan
             {
                 foreach (DataRow dr in InputTable.Rows)
                 {
-                    DataRow drInput = OutputTable.NewRow();
+                    DataRow drOutput = OutputTable.NewRow();
 
-                    drInput["Job_No"] = dr["JOB_NO"];
-                    drInput["Branch"] = dr["BRANCH"];
-                    drInput["Container_No"] = dr["CT_NO"];
-                    drInput["Seal_No"] = dr["SEAL_NO"];
+                    drOutput["Job_No"] = dr["JOB_NO"];
+                    drOutput["Branch"] = dr["BRANCH"];
+                    drOutput["Container_No"] = dr["CT_NO"];
+                    drOutput["Seal_No"] = dr["SEAL_NO"];
 
                     // Quantities and units are always set to zero or blank here; only the
                     // container and seal numbers come from JCONTAINE.
-                    drInput["Package_No"] = 0;
-                    drInput["Gross_Weight"] = 0;
-                    drInput["Gross_Unit"] = "";
-                    drInput["Measurement"] = 0;
-                    drInput["Measure_Unit"] = "";
+                    drOutput["Package_No"] = 0;
+                    drOutput["Gross_Weight"] = 0;
+                    drOutput["Gross_Unit"] = "";
+                    drOutput["Measurement"] = 0;
+                    drOutput["Measure_Unit"] = "";
 
-                    OutputTable.Rows.Add(drInput);
+                    OutputTable.Rows.Add(drOutput);
                 }
 
                 blnResult = true;
