@@ -40,43 +40,43 @@ namespace SelteVan
         }
         private DataTable ReportHeader()
         {
-            DataTable Tables = new DataTable("Job_Sheet");
+            DataTable dtTable = new DataTable("Job_Sheet");
 
-            Tables.Columns.Add("Job_No", typeof(string));
-            Tables.Columns.Add("BranchID", typeof(string));
-            Tables.Columns.Add("Trx_Type", typeof(string));
-            Tables.Columns.Add("Customer", typeof(string));
-            Tables.Columns.Add("Cargo_Desc", typeof(string));
-            Tables.Columns.Add("Vessel", typeof(string));
-            Tables.Columns.Add("ETA_Date", typeof(DateTime));
-            Tables.Columns.Add("SCN", typeof(string));
-            Tables.Columns.Add("Load_Port", typeof(string));
-            Tables.Columns.Add("Disch_Port", typeof(string));
-            Tables.Columns.Add("Via_Port", typeof(string));
-            Tables.Columns.Add("Custom_Station", typeof(string));
-            Tables.Columns.Add("Remark", typeof(string));
-            Tables.Columns.Add("User_ID", typeof(string));
-            Tables.Columns.Add("Open_Date", typeof(DateTime));
-            Tables.Columns.Add("Invoice_No", typeof(string));
-            Tables.Columns.Add("Invoice_Date", typeof(DateTime));
+            dtTable.Columns.Add("Job_No", typeof(string));
+            dtTable.Columns.Add("BranchID", typeof(string));
+            dtTable.Columns.Add("Trx_Type", typeof(string));
+            dtTable.Columns.Add("Customer", typeof(string));
+            dtTable.Columns.Add("Cargo_Desc", typeof(string));
+            dtTable.Columns.Add("Vessel", typeof(string));
+            dtTable.Columns.Add("ETA_Date", typeof(DateTime));
+            dtTable.Columns.Add("SCN", typeof(string));
+            dtTable.Columns.Add("Load_Port", typeof(string));
+            dtTable.Columns.Add("Disch_Port", typeof(string));
+            dtTable.Columns.Add("Via_Port", typeof(string));
+            dtTable.Columns.Add("Custom_Station", typeof(string));
+            dtTable.Columns.Add("Remark", typeof(string));
+            dtTable.Columns.Add("User_ID", typeof(string));
+            dtTable.Columns.Add("Open_Date", typeof(DateTime));
+            dtTable.Columns.Add("Invoice_No", typeof(string));
+            dtTable.Columns.Add("Invoice_Date", typeof(DateTime));
 
-            return Tables;
+            return dtTable;
         }
         private DataTable ReportContainer()
         {
-            DataTable Tables = new DataTable("Container_Info");
+            DataTable dtTable = new DataTable("Container_Info");
 
-            Tables.Columns.Add("Job_No", typeof(string));
-            Tables.Columns.Add("Branch", typeof(string));
-            Tables.Columns.Add("Container_No", typeof(string));
-            Tables.Columns.Add("Seal_No", typeof(string));
-            Tables.Columns.Add("Package_No", typeof(Double));
-            Tables.Columns.Add("Gross_Weight", typeof(Double));
-            Tables.Columns.Add("Gross_Unit", typeof(string));
-            Tables.Columns.Add("Measurement", typeof(Double));
-            Tables.Columns.Add("Measure_Unit", typeof(string));
+            dtTable.Columns.Add("Job_No", typeof(string));
+            dtTable.Columns.Add("Branch", typeof(string));
+            dtTable.Columns.Add("Container_No", typeof(string));
+            dtTable.Columns.Add("Seal_No", typeof(string));
+            dtTable.Columns.Add("Package_No", typeof(Double));
+            dtTable.Columns.Add("Gross_Weight", typeof(Double));
+            dtTable.Columns.Add("Gross_Unit", typeof(string));
+            dtTable.Columns.Add("Measurement", typeof(Double));
+            dtTable.Columns.Add("Measure_Unit", typeof(string));
 
-            return Tables;
+            return dtTable;
         }
 
         /// <summary>
