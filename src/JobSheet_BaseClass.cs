@@ -40,7 +40,7 @@ namespace SelteVan
         }
         private DataTable ReportHeader()
         {
-            DataTable dtTable = new DataTable("Job_Sheet");
+            DataTable dtTable = new DataTable(TableName.Report_Table_JobSheet);
 
             dtTable.Columns.Add("Job_No", typeof(string));
             dtTable.Columns.Add("BranchID", typeof(string));
@@ -64,7 +64,7 @@ namespace SelteVan
         }
         private DataTable ReportContainer()
         {
-            DataTable dtTable = new DataTable("Container_Info");
+            DataTable dtTable = new DataTable(TableName.Report_Table_Container);
 
             dtTable.Columns.Add("Job_No", typeof(string));
             dtTable.Columns.Add("Branch", typeof(string));
@@ -114,14 +114,14 @@ namespace SelteVan
                      "LEFT OUTER JOIN " + TableName.Master_Table + ".dbo.PORT AS PD2 ON PD2.CODE = SF.LOAD_PORT " +
                      "WHERE J.JOB_NO = '" + SqlText(Job_No) + "' AND J.BRANCH = '" + SqlText(BranchID) + "' AND JC.SUB_JOB = '" + SqlText(Sub_Job) + "'";
 
-            bool blnResult = DBConnect.GetTableRecords("Job_Sheet", StrSQL, ref dsRecord);
+            bool blnResult = DBConnect.GetTableRecords(TableName.Report_Table_JobSheet, StrSQL, ref dsRecord);
             if (!blnResult)
                 return false;
 
             //CONTAINER INFORMATION RECORD
             StrSQL = "SELECT * FROM JCONTAINE " +
                      "WHERE JOB_NO = '" + SqlText(Job_No) + "' AND BRANCH = '" + SqlText(BranchID) + "'";
-            blnResult = DBConnect.GetTableRecords("Container_Info", StrSQL, ref dsRecord);
+            blnResult = DBConnect.GetTableRecords(TableName.Report_Table_Container, StrSQL, ref dsRecord);
             if (!blnResult)
                 return false;
 
@@ -143,15 +143,15 @@ namespace SelteVan
             int x = 0;
             try
             {
-                while (dsRecord.Tables["Job_Sheet"].Rows.Count - 1 > x)
+                while (dsRecord.Tables[TableName.Report_Table_JobSheet].Rows.Count - 1 > x)
                 {
-                    dsRecord.Tables["Job_Sheet"].Rows[x].Delete();
+                    dsRecord.Tables[TableName.Report_Table_JobSheet].Rows[x].Delete();
                     x++;
                 }
 
                 // Commits the deletions so the rows marked deleted leave the table before it is
                 // read.
-                dsRecord.Tables["Job_Sheet"].AcceptChanges();
+                dsRecord.Tables[TableName.Report_Table_JobSheet].AcceptChanges();
 
                 blnResult = true;
             }
@@ -179,12 +179,12 @@ namespace SelteVan
             {
                 switch (dtTable.TableName)
                 {
-                    case "Job_Sheet":
+                    case TableName.Report_Table_JobSheet:
                         blnResult = AssignHeaderRecord(InputTable.Tables[dtTable.TableName], dtTable);
                         if (!blnResult)
                             return false;
                         break;
-                    case "Container_Info":
+                    case TableName.Report_Table_Container:
                         blnResult = AssignContainerRecord(InputTable.Tables[dtTable.TableName], dtTable);
                         if (!blnResult)
                             return false;
