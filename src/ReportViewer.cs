@@ -501,12 +501,12 @@ namespace SelteVan
 			bool isDelete = false;
 			int RecordCnt = 0;
 			try 	{
-				while (((DataTable)dsRecord.Tables[TableName.Report_Table_Shipping]).Rows.Count - 1 > RecordCnt)
+				while (dsRecord.Tables[TableName.Report_Table_Shipping].Rows.Count - 1 > RecordCnt)
 				{
-					((DataTable)dsRecord.Tables[TableName.Report_Table_Shipping]).Rows[RecordCnt].Delete();
+					dsRecord.Tables[TableName.Report_Table_Shipping].Rows[RecordCnt].Delete();
 					RecordCnt = RecordCnt + 1;
 				}
-				((DataTable)dsRecord.Tables[TableName.Report_Table_Shipping]).AcceptChanges();
+				dsRecord.Tables[TableName.Report_Table_Shipping].AcceptChanges();
 				isDelete = true;
 			}
 			catch (Exception exp)
