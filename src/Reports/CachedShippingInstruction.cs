@@ -57,9 +57,7 @@ namespace SelteVan.Reports
         public virtual string GetCustomizedCacheKey(RequestContext request)
         {
             // A null key leaves the cache to use its default key for the request.
-            String key = null;
-
-            return key;
+            return null;
         }
     }
 }

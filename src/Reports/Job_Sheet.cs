@@ -221,8 +221,7 @@ namespace SelteVan.Reports
         /// </summary>
         public virtual string GetCustomizedCacheKey(RequestContext request)
         {
-            string key = null;
-            return key;
+            return null;
         }
     }
 }
